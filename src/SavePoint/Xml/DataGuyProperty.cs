@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Xml.Serialization;
-using Quantized.Game.Units.Tools;
 using Quantized.Game.Units.Player;
 
 namespace Quantized.Game.SaveDatas.SavePoint.Xml
