@@ -21,6 +21,8 @@ namespace Quantized.Game.Tests
 		protected GameTest(){
 			Directory.CreateDirectory(folder);
 			Directory.SetCurrentDirectory(folder);
+			if (ShopManager.instance)
+				ShopManager.instance.DestroySingleton();
 			if (SavePointData.instance)
 				SavePointData.instance.DestroySingleton();
 			Application.LoadLevel("level1");
