@@ -292,8 +292,8 @@ namespace Quantized.Game.SaveDatas.SavePoint{
 		}
 
 		IEnumerator SaveBg(BgMove[] bgs, bool saveToFile){
-			// allBgMove stays null during the one-second wait. Until then IsLockGgForWrite would
-			// throw, and MoveToCameraPositon skips backgrounds.
+			// allBgMove stays null during the one-second wait. Until then IsLockGgForWrite says
+			// false, and MoveToCameraPositon skips backgrounds.
 			allBgMove = null;
 			yield return new WaitForSeconds (1);
 			allBgMove = new List<BgMove.Datas>(bgs.Length);
@@ -341,7 +341,7 @@ namespace Quantized.Game.SaveDatas.SavePoint{
 		public bool IsLockGgForWrite(BgMove bg){
 			// Says true only when this checkpoint belongs to the current level and already holds a
 			// saved entry with the same name as bg.
-			if (FxLoaderView.currentLevelName != this.levelName)
+			if (FxLoaderView.currentLevelName != this.levelName || allBgMove == null)
 				return false;
 			foreach (var item in allBgMove) {
 				if (item.name == bg.name)

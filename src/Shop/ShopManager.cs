@@ -227,9 +227,8 @@ namespace Quantized.Game.SaveDatas.Shop{
         }
 
         public bool IsShemaAdded(ShemaUnit unit){
-            // Because of operator precedence this reads (shop && document && shema == null) ||
-            // shema.units == null. It is false when the schematic list is missing.
-            if(shop != null && shop.document != null && shop.document.shema == null || shop.document.shema.units == null){
+            // False when the shop, its document or the schematic list is missing.
+            if(shop == null || shop.document == null || shop.document.shema == null || shop.document.shema.units == null){
                 return false;
             }
             // A schematic is identified by level name plus blueprint type. count and finalUnit

@@ -150,6 +150,8 @@ namespace Quantized.Game.Tests
 			Assert.False(data.IsLockGgForWrite(bgs[0]));
 			Application.LoadLevel("level2");
 			Assert.False(data.IsLockGgForWrite(bgs[1]));
+			// A checkpoint of this level with no saved layers yet, as during SaveBg's wait.
+			Assert.False(SavePointData.MakeCheckpoint(new SavePointRecord { levelName = "level2" }).IsLockGgForWrite(bgs[1]));
 		}
 	}
 }
