@@ -51,13 +51,13 @@ namespace Quantized.Game.SaveDatas.SavePoint{
                 if(_currentBlueprintCollected != null && _currentBlueprintCollected.Count > 0)
                     return _currentBlueprintCollected;
                 else
-                    return savePoint.bluepirntConvert;
+                    return savePoint.blueprintConvert;
             }
             // The cache and the serializable copy are both set, so that a later SaveToXml writes
             // the same blueprints.
             private set{
                 _currentBlueprintCollected = value;
-                savePoint.bluepirntConvert = _currentBlueprintCollected;
+                savePoint.blueprintConvert = _currentBlueprintCollected;
             }
         }
 
@@ -230,7 +230,7 @@ namespace Quantized.Game.SaveDatas.SavePoint{
 			// current collecteds map
 			data.currentCoinsCollected    = savePoint.coinsCollected;
 			data.currentWeaponsCollected  = savePoint.currentWeaponsCollected;
-			data.currentBlueprintCollected= savePoint.bluepirntConvert;
+			data.currentBlueprintCollected= savePoint.blueprintConvert;
             // all guyDatas
             data.guyData = savePoint.guyData;
 			// all data bg position

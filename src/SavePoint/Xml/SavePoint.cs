@@ -25,7 +25,7 @@ namespace Quantized.Game.SaveDatas.SavePoint.Xml{
         /// callers should cache the result instead of reading it repeatedly.
         /// </summary>
         [XmlIgnore]
-        public List<BlueprintCollect> bluepirntConvert{
+        public List<BlueprintCollect> blueprintConvert{
             get{
                 List<BlueprintCollect> list = new List<BlueprintCollect>();
                 if(currentBlueprintCollected != null && currentBlueprintCollected.Count > 0){
