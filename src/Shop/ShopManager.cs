@@ -170,15 +170,15 @@ namespace Quantized.Game.SaveDatas.Shop{
 		}
 
 		/// <summary>
-		/// Returns a new instance of orginal only when a furnishing with this name is owned, and
+		/// Returns a new instance of original only when a furnishing with this name is owned, and
 		/// null otherwise. The caller owns the returned object.
 		/// </summary>
-		public GameObject FindFurnishingUnit(string name, GameObject orginal){
+		public GameObject FindFurnishingUnit(string name, GameObject original){
 			if (shop.document.furnshings != null) {
 				foreach (var item in shop.document.furnshings.units) {
 					if(item.name == name){
-						GameObject go = GameObject.Instantiate(orginal) as GameObject;
-						go.name = string.Format("[{0}]", orginal.name);
+						GameObject go = GameObject.Instantiate(original) as GameObject;
+						go.name = string.Format("[{0}]", original.name);
 						return go;
 					}
 				}
